@@ -1,0 +1,7 @@
+namespace BMS.Utils
+{
+    // The files use none of its values, so it has none.
+    public enum MovementTransactionType
+    {
+    }
+}
