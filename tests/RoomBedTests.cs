@@ -9,15 +9,15 @@ namespace BMS.VistaIntegration.Cache.Tests
 {
     public class RoomBedTests
     {
-        private const string Columns = "IEN^NAME^CURRENTLY_OUTOFSERVICE^OUT_OF_SERVICE_DATE^BED_HOLD^BED_HOLD_DATE^" + Rows.Ward;
+        private const string Columns = "IEN^NAME^CURRENTLY_OUTOFSERVICE^OUT_OF_SERVICE_DATE^" + Rows.Ward;
 
         [Fact]
         public void RowsOfOneBedFoldIntoOneBedBesideAnother()
         {
-            var reader = Rows.Reader(Columns,
-                "1^101-A^1^2026-03-01 08:30^77^2026-02-27 10:00^10^NORTH^^5^SURGERY",
-                "2^102-A^0^^^^10^NORTH^^5^SURGERY",
-                "1^101-A^1^^^^11^SOUTH^1^^");
+            var reader = Rows.Reader(Columns + "^BED_HOLD^BED_HOLD_DATE",
+                "IEN=1^NAME=101-A^CURRENTLY_OUTOFSERVICE=1^OUT_OF_SERVICE_DATE=2026-03-01 08:30^BED_HOLD=77^BED_HOLD_DATE=2026-02-27 10:00^WARD_IEN=10^WARD_SPECIALTY_IEN=5^WARD_SPECIALTY_NAME=SURGERY",
+                "IEN=2^NAME=102-A^CURRENTLY_OUTOFSERVICE=0^WARD_IEN=10",
+                "IEN=1^NAME=101-A^WARD_IEN=11^WARD_NAME=SOUTH^WARD_CURRENTLY_OUTOFSERVICE=1");
 
             string lastIen = Translators.Translate<Data.RoomBed>(reader, true, out IList<Data.RoomBed> beds);
 
