@@ -327,7 +327,7 @@ namespace BMS.VistaIntegration.Cache.Commands
                 newItem.Name = GetReaderValue(reader["NAME"].ToString());
                 // Only the exact text "1" marks the type active; an empty column becomes null and
                 // reads as inactive.
-                newItem.Active = GetReaderValue(reader["ACTIVE"].ToString()).Equals("1");
+                newItem.Active = GetReaderValue(reader["ACTIVE"].ToString()) == "1";
                 lastIen = newItem.IEN;
                 result.Add(newItem);
             }
