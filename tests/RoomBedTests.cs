@@ -36,5 +36,23 @@ namespace BMS.VistaIntegration.Cache.Tests
             Assert.Empty(beds[1].OutOfServiceDates);
             Assert.Null(beds[1].BedHoldStartDate);
         }
+
+        [Fact]
+        public void WithoutBedHoldsRepeatedWardsAndDatesAreKeptOnce()
+        {
+            var reader = Rows.Reader(Columns,
+                "IEN=1^NAME=101-A^OUT_OF_SERVICE_DATE=2026-03-01 08:30^WARD_IEN=10",
+                "IEN=1^NAME=101-A^OUT_OF_SERVICE_DATE=2026-03-01 08:30^WARD_IEN=10",
+                "IEN=1^NAME=101-A^WARD_IEN=");
+
+            string lastIen = Translators.Translate<Data.RoomBed>(reader, false, out IList<Data.RoomBed> beds);
+
+            Assert.Equal("1", lastIen);
+            Data.RoomBed bed = Assert.Single(beds);
+            Assert.Equal(new[] { "10" }, bed.WardsWhichCanAssign);
+            Assert.Single(bed.Wards);
+            Assert.Single(bed.OutOfServiceDates);
+            Assert.Null(bed.BedHoldPatientIen);
+        }
     }
 }
