@@ -528,7 +528,7 @@ namespace BMS.VistaIntegration.Cache.Commands
         /// Works like the bed merge, keyed by movement IEN. Repeated rows for one movement only add
         /// the bed's extra assignable wards and out-of-service dates. The ward a movement points at
         /// comes from the WARD_ columns, while the wards a bed may be assigned to come from the RB_
-        /// columns via TranslateWard2.
+        /// columns via TranslateRoomBedWard.
         /// </summary>
         public static IList<Data.PatientMovement> Translate_PatientMovement(CacheDataReader reader, bool isBedHoldSupported, out string lastIen)
         {
@@ -556,10 +556,10 @@ namespace BMS.VistaIntegration.Cache.Commands
                         existingItem.Bed.Wards = new List<Data.WardLocation>();
                     if (existingItem.Bed.WardsWhichCanAssign == null)
                         existingItem.Bed.WardsWhichCanAssign = new List<string>();
-                    // Keyed on RB_WARD_IEN to match what TranslateWard2 stores as the ward IEN.
+                    // Keyed on RB_WARD_IEN to match what TranslateRoomBedWard stores as the ward IEN.
                     if (!existingItem.Bed.WardsWhichCanAssign.Contains(GetReaderValue(reader["RB_WARD_IEN"].ToString())))
                     {
-                        ward = TranslateWard2(reader);
+                        ward = TranslateRoomBedWard(reader);
                         if (ward != null)
                         {
                             existingItem.Bed.WardsWhichCanAssign.Add(ward.IEN);
@@ -614,7 +614,7 @@ namespace BMS.VistaIntegration.Cache.Commands
                         newItem.Bed.WardsWhichCanAssign = new List<string>();
                     if (outOfServiceDate.HasValue)
                         newItem.Bed.OutOfServiceDates.Add(outOfServiceDate.Value);
-                    ward = TranslateWard2(reader);
+                    ward = TranslateRoomBedWard(reader);
                     if (ward != null)
                     {
                         newItem.Bed.WardsWhichCanAssign.Add(ward.IEN);
@@ -832,7 +832,7 @@ namespace BMS.VistaIntegration.Cache.Commands
         /// Same mapping as TranslateWard, but over the RB_WARD_ columns, used for a bed's
         /// assignable wards when a movement row also carries its own WARD_ columns.
         /// </summary>
-        private static Data.WardLocation TranslateWard2(CacheDataReader reader)
+        private static Data.WardLocation TranslateRoomBedWard(CacheDataReader reader)
         {
             var ward = new Data.WardLocation();
             ward.IEN = GetReaderValue(reader["RB_WARD_IEN"].ToString());
